@@ -29,7 +29,7 @@ internal readonly struct Triangle<TCoordinate>
 
     public static bool IsDegenerateSet(in IReadOnlyVertex<TCoordinate> VertexA, in IReadOnlyVertex<TCoordinate> VertexB, in IReadOnlyVertex<TCoordinate> VertexC)
     {
-        return VertexA == VertexB || VertexA == VertexC || VertexB == VertexC;
+        return object.Equals(VertexA, VertexB) || object.Equals(VertexA, VertexC) || object.Equals(VertexB, VertexC);
     }
 
     public static bool operator ==(Triangle<TCoordinate> left, Triangle<TCoordinate> right)
