@@ -100,7 +100,7 @@ namespace RensazaCommon.Factories
 		/// A collection that holds the whole array from the start and grows on Add. With Copy true
 		/// it wraps a copy, so later changes to the given array don't reach it.
 		/// </summary>
-		public static Collections.Interfaces.IContiguousCollection<T> WrapArray<T>(T[] Array, bool Copy)
+		public static IContiguousCollection<T> WrapArray<T>(T[] Array, bool Copy)
 		{
 			return new Collections.ContiguousCollection<T>(Copy ? (T[])Array.Clone() : Array);
 		}
