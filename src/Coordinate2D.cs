@@ -12,7 +12,7 @@ internal readonly struct Coordinate2D(float X, float Y) : Interfaces.IReadOnlyCo
 
     /// <summary>
     /// Objects that are not coordinates return 1 without the comparer being called. The comparer
-    /// must not be null, and it receives this struct boxed.
+    /// must not be null, and it receives the axes one at a time, X first.
     /// </summary>
     public int CompareTo(object other, System.Collections.IComparer comparer)
     {
@@ -21,18 +21,18 @@ internal readonly struct Coordinate2D(float X, float Y) : Interfaces.IReadOnlyCo
             return 1;
         }
 
-        return comparer.Compare(this, coord);
+        return ((System.Collections.IStructuralComparable)(X, Y)).CompareTo((coord.X, coord.Y), comparer);
     }
 
     public bool Equals(object other, System.Collections.IEqualityComparer comparer)
     {
         return other is Interfaces.IReadOnlyCoordinate2D coord
-            && comparer.Equals(this, coord);
+            && ((System.Collections.IStructuralEquatable)(X, Y)).Equals((coord.X, coord.Y), comparer);
     }
 
     public int GetHashCode(System.Collections.IEqualityComparer comparer)
     {
-        return comparer.GetHashCode(this);
+        return ((System.Collections.IStructuralEquatable)(X, Y)).GetHashCode(comparer);
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ internal readonly struct Coordinate2D(float X, float Y) : Interfaces.IReadOnlyCo
     {
         if (obj is Interfaces.IReadOnlyCoordinate2D other0)
         {
-            return X.CompareTo(other0.X) + Y.CompareTo(other0.Y);
+            return (X, Y).CompareTo((other0.X, other0.Y));
         }
         return 1;
     }
@@ -88,12 +88,12 @@ internal readonly struct Coordinate2D(float X, float Y) : Interfaces.IReadOnlyCo
 
     public int CompareTo([System.Diagnostics.CodeAnalysis.AllowNull] Coordinate2D other)
     {
-        return X.CompareTo(other.X) + Y.CompareTo(other.Y);
+        return (X, Y).CompareTo((other.X, other.Y));
     }
 
     public int CompareTo([System.Diagnostics.CodeAnalysis.AllowNull] Interfaces.IReadOnlyCoordinate2D other)
     {
-        return other is null ? 1 : X.CompareTo(other.X) + Y.CompareTo(other.Y);
+        return other is null ? 1 : (X, Y).CompareTo((other.X, other.Y));
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ internal readonly struct Coordinate3D(float X, float Y, float Z) :
 
     /// <summary>
     /// Objects that are not coordinates return 1 without the comparer being called. The comparer
-    /// must not be null, and it receives this struct boxed.
+    /// must not be null, and it receives the axes one at a time, X first.
     /// </summary>
     public int CompareTo(object other, System.Collections.IComparer comparer)
     {
@@ -28,18 +28,18 @@ internal readonly struct Coordinate3D(float X, float Y, float Z) :
             return 1;
         }
 
-        return comparer.Compare(this, coord);
+        return ((System.Collections.IStructuralComparable)(X, Y, Z)).CompareTo((coord.X, coord.Y, coord.Z), comparer);
     }
 
     public bool Equals(object other, System.Collections.IEqualityComparer comparer)
     {
         return other is Interfaces.IReadOnlyCoordinate3D coord
-            && comparer.Equals(this, coord);
+            && ((System.Collections.IStructuralEquatable)(X, Y, Z)).Equals((coord.X, coord.Y, coord.Z), comparer);
     }
 
     public int GetHashCode(System.Collections.IEqualityComparer comparer)
     {
-        return comparer.GetHashCode(this);
+        return ((System.Collections.IStructuralEquatable)(X, Y, Z)).GetHashCode(comparer);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ internal readonly struct Coordinate3D(float X, float Y, float Z) :
     {
         if (obj is Interfaces.IReadOnlyCoordinate3D other0)
         {
-            return X.CompareTo(other0.X) + Y.CompareTo(other0.Y) + Z.CompareTo(other0.Z);
+            return (X, Y, Z).CompareTo((other0.X, other0.Y, other0.Z));
         }
         return 1;
     }
@@ -98,12 +98,12 @@ internal readonly struct Coordinate3D(float X, float Y, float Z) :
 
     public int CompareTo([System.Diagnostics.CodeAnalysis.AllowNull] Coordinate3D other)
     {
-        return X.CompareTo(other.X) + Y.CompareTo(other.Y) + Z.CompareTo(other.Z);
+        return (X, Y, Z).CompareTo((other.X, other.Y, other.Z));
     }
 
     public int CompareTo([System.Diagnostics.CodeAnalysis.AllowNull] Interfaces.IReadOnlyCoordinate3D other)
     {
-        return other is null ? 1 : X.CompareTo(other.X) + Y.CompareTo(other.Y) + Z.CompareTo(other.Z);
+        return other is null ? 1 : (X, Y, Z).CompareTo((other.X, other.Y, other.Z));
     }
 
     /// <summary>

@@ -22,7 +22,8 @@ internal readonly struct Vertex<TCoordinate>
 
     /// <summary>
     /// Null returns default, and any other coordinate kind throws NotSupportedException. The 3D
-    /// test comes before the 2D one, so a coordinate implementing both keeps its Z.
+    /// test comes before the 2D one, so a coordinate implementing both keeps its Z. A TCoordinate
+    /// that the new coordinate can't be cast to throws InvalidCastException.
     /// </summary>
     private static TCoordinate _DeepClone(TCoordinate Coordinate)
     {
@@ -46,7 +47,7 @@ internal readonly struct Vertex<TCoordinate>
             throw new System.NotSupportedException();
         }
 
-        return System.Runtime.CompilerServices.Unsafe.As<Interfaces.IReadOnlyCoordinate, TCoordinate>(ref returnValue);
+        return (TCoordinate)returnValue;
     }
 
     /// <summary>
@@ -58,7 +59,7 @@ internal readonly struct Vertex<TCoordinate>
 
     public int CompareTo(object obj)
     {
-        return GetHashCode() > obj?.GetHashCode() ? 0 : 1;
+        return GetHashCode().CompareTo(obj?.GetHashCode());
     }
 
     /// <summary>
@@ -117,7 +118,7 @@ internal readonly struct Vertex<TCoordinate>
 
     public bool Equals(object other, System.Collections.IEqualityComparer comparer)
     {
-        return other is Interfaces.IReadOnlyVertex<TCoordinate> vertex && comparer.Equals(this, vertex);
+        return other is Interfaces.IReadOnlyVertex<TCoordinate> vertex && ((System.Collections.IStructuralEquatable)(Position, Normal)).Equals((vertex.Position, vertex.Normal), comparer);
     }
 
     /// <summary>
@@ -131,7 +132,7 @@ internal readonly struct Vertex<TCoordinate>
 
     public int GetHashCode(System.Collections.IEqualityComparer comparer)
     {
-        return comparer.GetHashCode(this);
+        return ((System.Collections.IStructuralEquatable)(Position, Normal)).GetHashCode(comparer);
     }
 
     public static bool operator ==(Vertex<TCoordinate> left, Vertex<TCoordinate> right)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -13,8 +14,6 @@ namespace AldeVo.Tests {
 
     /// <summary>
     /// One test for each job in the jobs list, through Geometry and the extension methods.
-    /// Coordinates and vertices are compared with Equals, not Assert.Equal, whose structural
-    /// comparison hands its comparer back to them.
     /// </summary>
     public class JobTests {
 
@@ -28,8 +27,12 @@ namespace AldeVo.Tests {
             Assert.False(Geometry.GetReadOnlyCoordinate3D(1, 2, 3).Equals(Geometry.GetReadOnlyCoordinate3D(1, 2, 4)));
             Assert.Equal(a.GetHashCode(), b.GetHashCode());
             Assert.Equal(0, a.CompareTo(b));
+            Assert.True(Geometry.GetReadOnlyCoordinate2D(2, 1).CompareTo(Geometry.GetReadOnlyCoordinate2D(1, 2)) > 0);
+            Assert.True(Geometry.GetReadOnlyCoordinate3D(1, 2, 3).CompareTo(Geometry.GetReadOnlyCoordinate3D(1, 3, 1)) < 0);
             Assert.True(a.Equals(b, EqualityComparer<object>.Default));
             Assert.Equal(0, a.CompareTo(b, Comparer<object>.Default));
+            Assert.True(StructuralComparisons.StructuralEqualityComparer.Equals(a, b));
+            Assert.True(StructuralComparisons.StructuralComparer.Compare(a, Geometry.GetReadOnlyCoordinate2D(1, 3)) < 0);
             Assert.Equal("{1.0, 2.0}", a.ToString("F1", CultureInfo.InvariantCulture));
             Assert.Equal("{1.0, 2.0, 3.0}", Geometry.GetReadOnlyCoordinate3D(1, 2, 3).ToString("F1", CultureInfo.InvariantCulture));
         }
@@ -41,6 +44,10 @@ namespace AldeVo.Tests {
             Assert.True(vertex.Equals(Geometry.GetReadOnlyVertex3D(1, 2, 3)));
             Assert.Equal(vertex.GetHashCode(), Geometry.GetReadOnlyVertex3D(1, 2, 3).GetHashCode());
             Assert.False(vertex.Equals(Geometry.GetReadOnlyVertex3D(1, 2, 3, 0, 0, 1)));
+            IReadOnlyVertex<IReadOnlyCoordinate3D> other = Geometry.GetReadOnlyVertex3D(4, 5, 6);
+            Assert.Equal(0, vertex.CompareTo(Geometry.GetReadOnlyVertex3D(1, 2, 3)));
+            Assert.Equal(-vertex.CompareTo(other), other.CompareTo(vertex));
+            Assert.True(StructuralComparisons.StructuralEqualityComparer.Equals(vertex, Geometry.GetReadOnlyVertex3D(1, 2, 3)));
             Assert.True(Geometry.GetReadOnlyVertex(Geometry.GetReadOnlyCoordinate2D(1, 2), Geometry.GetReadOnlyCoordinate2D(0, 1))
                 .Equals(Geometry.GetReadOnlyVertex2D(1, 2, 0, 1)));
             Assert.Throws<ArgumentNullException>(() => Geometry.GetReadOnlyVertex<IReadOnlyCoordinate2D>(null));

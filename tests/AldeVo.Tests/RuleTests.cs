@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -109,6 +110,21 @@ namespace AldeVo.Tests {
             IReadOnlyVertex<IReadOnlyCoordinate2D> withoutNormal = Geometry.GetReadOnlyVertex2D(1, 2).DeepClone();
             Assert.True(withoutNormal.Equals(Geometry.GetReadOnlyVertex2D(1, 2)));
             Assert.Null(withoutNormal.Normal);
+
+            // A caller's own coordinate type can't hold the rebuilt coordinate: that is a cast error.
+            IReadOnlyVertex<UserCoordinate> userVertex = Geometry.GetReadOnlyVertex(new UserCoordinate(1, 2, 3));
+            Assert.Throws<InvalidCastException>(() => userVertex.DeepClone());
+        }
+
+        private sealed class UserCoordinate(float X, float Y, float Z) : IReadOnlyCoordinate3D {
+            public float X { get; } = X;
+            public float Y { get; } = Y;
+            public float Z { get; } = Z;
+            public int CompareTo(object Other) => 0;
+            public int CompareTo(object Other, IComparer Comparer) => 0;
+            public bool Equals(object Other, IEqualityComparer Comparer) => false;
+            public int GetHashCode(IEqualityComparer Comparer) => 0;
+            public string ToString(string Format, IFormatProvider FormatProvider) => "";
         }
 
     }
