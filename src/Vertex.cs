@@ -118,7 +118,8 @@ internal readonly struct Vertex<TCoordinate>
 
     public bool Equals(object other, System.Collections.IEqualityComparer comparer)
     {
-        return other is Interfaces.IReadOnlyVertex<TCoordinate> vertex && ((System.Collections.IStructuralEquatable)(Position, Normal)).Equals((vertex.Position, vertex.Normal), comparer);
+        return other is Interfaces.IReadOnlyVertex<TCoordinate> vertex
+            && ((System.Collections.IStructuralEquatable)(Position, Normal)).Equals((vertex.Position, vertex.Normal), comparer);
     }
 
     /// <summary>
