@@ -40,9 +40,9 @@ internal readonly struct Coordinate2D(float X, float Y) : Interfaces.IReadOnlyCo
     /// </summary>
     public int CompareTo(object obj)
     {
-        if (obj is Interfaces.IReadOnlyCoordinate2D other0)
+        if (obj is Interfaces.IReadOnlyCoordinate2D other)
         {
-            return (X, Y).CompareTo((other0.X, other0.Y));
+            return (X, Y).CompareTo((other.X, other.Y));
         }
         return 1;
     }

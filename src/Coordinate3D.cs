@@ -47,9 +47,9 @@ internal readonly struct Coordinate3D(float X, float Y, float Z) :
     /// </summary>
     public int CompareTo(object obj)
     {
-        if (obj is Interfaces.IReadOnlyCoordinate3D other0)
+        if (obj is Interfaces.IReadOnlyCoordinate3D other)
         {
-            return (X, Y, Z).CompareTo((other0.X, other0.Y, other0.Z));
+            return (X, Y, Z).CompareTo((other.X, other.Y, other.Z));
         }
         return 1;
     }

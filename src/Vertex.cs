@@ -34,13 +34,13 @@ internal readonly struct Vertex<TCoordinate>
 
         Interfaces.IReadOnlyCoordinate returnValue;
 
-        if (Coordinate is Interfaces.IReadOnlyCoordinate3D y3)
+        if (Coordinate is Interfaces.IReadOnlyCoordinate3D coordinate3D)
         {
-            returnValue = new Coordinate3D(y3.X, y3.Y, y3.Z);
+            returnValue = new Coordinate3D(coordinate3D.X, coordinate3D.Y, coordinate3D.Z);
         }
-        else if (Coordinate is Interfaces.IReadOnlyCoordinate2D y2)
+        else if (Coordinate is Interfaces.IReadOnlyCoordinate2D coordinate2D)
         {
-            returnValue = new Coordinate2D(y2.X, y2.Y);
+            returnValue = new Coordinate2D(coordinate2D.X, coordinate2D.Y);
         }
         else
         {
