@@ -57,10 +57,10 @@ namespace AldeVo.Collections {
         /// Each triangle goes through Add, so a null or degenerate triangle throws. IsReadOnly is
         /// set only after filling, because Add refuses everything once it is true.
         /// </summary>
-        public TriangleCollection(IEnumerable<ITriangle<TCoordinate>> Vertices, bool IsReadOnly = false) : this() {
+        public TriangleCollection(IEnumerable<ITriangle<TCoordinate>> Triangles, bool IsReadOnly = false) : this() {
 
-            foreach (bool added in ThrowHelper.AssertArgumentNotNull(Vertices)
-                .ForEach(delegate (ITriangle<TCoordinate> vertex) { return Add(vertex); }))
+            foreach (bool added in ThrowHelper.AssertArgumentNotNull(Triangles)
+                .ForEach(delegate (ITriangle<TCoordinate> triangle) { return Add(triangle); }))
                 if (added == false)
                     ThrowHelper.Throw(ExceptionTypeTarget.InvalidOperation, ThrowHelper.GetMessage(ExceptionMessageTemplate.IncompatibleValue, "Invalid Triangle Value"));
 
