@@ -123,8 +123,8 @@ namespace AldeVo.Collections {
         /// </summary>
         public TriangleCollection(IReadOnlyVertex<TCoordinate>[] DistinctVertices, uint[] Indices, bool IsReadOnly = false)
             : this(
-                  (uint)((long)ThrowHelper.AssertArgumentNotNull(DistinctVertices).Length).CheckRangeThrow(0L, (long)uint.MaxValue),
-                  (uint)((long)ThrowHelper.AssertArgumentNotNull(Indices).Length).CheckRangeThrow(0L, (long)uint.MaxValue),
+                  (uint)((long)ThrowHelper.AssertArgumentNotNull(DistinctVertices).Length).CheckRangeThrow(0L, uint.MaxValue),
+                  (uint)((long)ThrowHelper.AssertArgumentNotNull(Indices).Length).CheckRangeThrow(0L, uint.MaxValue),
                   IsReadOnly) {
 
             DistinctVertices.CopyTo(_VertexCollection.GetArray(), 0);
@@ -269,11 +269,7 @@ namespace AldeVo.Collections {
 
             public bool IsDegenerate {
                 get {
-                    // Copies to locals because properties cannot be passed by in.
-                    IReadOnlyVertex<TCoordinate> md_VertexA = VertexA;
-                    IReadOnlyVertex<TCoordinate> md_VertexB = VertexB;
-                    IReadOnlyVertex<TCoordinate> md_VertexC = VertexC;
-                    return Triangle<TCoordinate>.IsDegenerateSet(in md_VertexA, in md_VertexB, in md_VertexC);
+                    return Triangle<TCoordinate>.IsDegenerateSet(VertexA, VertexB, VertexC);
                 }
             }
 
