@@ -22,7 +22,7 @@ internal readonly struct Triangle<TCoordinate>
     System.IEquatable<Triangle<TCoordinate>>
     where TCoordinate : IReadOnlyCoordinate
 {
-    public static bool IsDegenerateSet(in (float A, float B, float C) VertexA, in (float D, float E, float F) VertexB, in (float G, float H, float I) VertexC)
+    public static bool IsDegenerateSet(in (float X, float Y, float Z) VertexA, in (float X, float Y, float Z) VertexB, in (float X, float Y, float Z) VertexC)
     {
         return VertexA == VertexB || VertexA == VertexC || VertexB == VertexC;
     }
