@@ -14,7 +14,7 @@ namespace AldeVo.Collections.Interfaces
 		/// <summary>
 		/// This is a uint count, which hides the int Count inherited from the vertex collection.
 		/// </summary>
-		uint Count { get; }
+		new uint Count { get; }
 	}
 
 	public interface IShapeCollection<TShape, TCoordinate> : IReadOnlyShapeCollection<TShape, TCoordinate> where TShape : IReadOnlyShape<TCoordinate> where TCoordinate : IReadOnlyCoordinate
